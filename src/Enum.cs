@@ -11,7 +11,8 @@ public enum ColorType : byte {
 
 public enum SceneMode {
     DEMO = 0,
-    GAME
+    GAME,
+    TUTORIAL
 }
 
 public enum SkinType : byte {
