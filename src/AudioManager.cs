@@ -58,6 +58,9 @@ public class AudioManager : Singleton<AudioManager>
 
         music = gameObject.AddComponent<AudioSource>(); // Добавляем источник для музыke.
         music.loop = true; // Задаем зацикленность плеера.
+        sound = new AudioSource[4]; // Источники звуков для PlaySound(pitch, name).
+        for (int j = 0; j < sound.Length; j++)
+            sound[j] = gameObject.AddComponent<AudioSource>();
 
         // Requires a camera tagged MainCamera when this Awake runs; sounds are played at its
         // position so they are heard at full level.
