@@ -196,12 +196,12 @@ public class GooglePlayServicesController : Singleton<GooglePlayServicesControll
         return json;
     }
     /// <summary>
-    /// Until one cloud read has succeeded, the FirstLoad flag stays 0 and only local data is
-    /// loaded. That flag is set only in LoadGPSData.
+    /// Until one cloud read has succeeded, the FirstLoad flag stays 0 and the cloud is read; after
+    /// that only local data is loaded. That flag is set only in LoadGPSData.
     /// </summary>
     public void LoadCloud()
     {
-        if (PlayerPrefs.GetInt("FirstLoad", 0) == 0)
+        if (PlayerPrefs.GetInt("FirstLoad", 0) != 0)
         {
             LoadLocal();
             return;
