@@ -391,8 +391,8 @@ public class GameManager : Singleton<GameManager>
                 // (exclusive) times sequenceStep, for example Range(2, 5) * 4 gives 8, 12 or 16
                 // steps.
                 sequence = UnityEngine.Random.Range(settings.minRotateSequence[(int)CurrentDifficulty], settings.maxRotateSequence[(int)CurrentDifficulty]) * settings.sequenceStep; // Случайное смещение блокировки.
-                currentDirrection = dir;
                 prevDirrection = currentDirrection;
+                currentDirrection = dir;
             }
             sequence--; // Смещаем стек блокировки.
             // Меняем угол в зависимости от полученного направления.
