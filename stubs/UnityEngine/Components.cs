@@ -72,7 +72,7 @@ namespace UnityEngine
 
 	/// <summary>
 	/// Kept in a JSON file, AKILRUSH_PREFS or ~/.akilrush/PlayerPrefs.json, written on every change
-	/// and read again when a scene loads (the game starts).
+	/// and read again when a scene loads (the game starts) or the file is moved.
 	/// </summary>
 	public static class PlayerPrefs
 	{
@@ -85,11 +85,23 @@ namespace UnityEngine
 
 		private static readonly JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true };
 		private static Store store;
+		private static string storePath;
 
 		private static string FilePath => Environment.GetEnvironmentVariable("AKILRUSH_PREFS")
 			?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".akilrush", "PlayerPrefs.json");
 
-		private static Store Current => store ??= File.Exists(FilePath) ? JsonSerializer.Deserialize<Store>(File.ReadAllText(FilePath), options) : new Store();
+		private static Store Current
+		{
+			get
+			{
+				if (store == null || storePath != FilePath)
+				{
+					storePath = FilePath;
+					store = File.Exists(storePath) ? JsonSerializer.Deserialize<Store>(File.ReadAllText(storePath), options) : new Store();
+				}
+				return store;
+			}
+		}
 
 		internal static void Reload() => store = null;
 
