@@ -109,11 +109,25 @@ namespace UnityEngine
 		public static float GetFloat(string key, float defaultValue = 0f) => Current.floats.TryGetValue(key, out float value) ? value : defaultValue;
 		public static string GetString(string key, string defaultValue = "") => Current.strings.TryGetValue(key, out string value) ? value : defaultValue;
 
-		public static void SetInt(string key, int value) => Save(Current.ints[key] = value);
-		public static void SetFloat(string key, float value) => Save(Current.floats[key] = value);
-		public static void SetString(string key, string value) => Save(Current.strings[key] = value);
+		public static void SetInt(string key, int value)
+		{
+			Current.ints[key] = value;
+			Save();
+		}
 
-		private static void Save(object _)
+		public static void SetFloat(string key, float value)
+		{
+			Current.floats[key] = value;
+			Save();
+		}
+
+		public static void SetString(string key, string value)
+		{
+			Current.strings[key] = value;
+			Save();
+		}
+
+		private static void Save()
 		{
 			Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(FilePath)));
 			File.WriteAllText(FilePath, JsonSerializer.Serialize(store, options));
