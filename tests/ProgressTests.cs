@@ -67,9 +67,9 @@ public class ProgressTests : GameTest
 
 		Singleton<GooglePlayServicesController>.Instance.SignOut();
 		Log.GetStringBuilder().Clear();
-		Run("click OnAchievementsClick", "click OnLeaderboardClick");
+		Run("click OnAchievementsClick", "wait 0.1", "click OnLeaderboardClick");
 		string log = Log.ToString();
-		Assert.StartsWith("Play OnClick volume 1 pitch 1\nPlay Games: signed in\nPlay Games: achievements\n  ACHIEVEMENT_TOUCH_500_ID: unlocked\n  ACHIEVEMENT_TOUCH_1000_ID: unlocked\n  ACHIEVEMENT_TOUCH_2500_ID: unlocked\nstate=SCORE", log);
+		Assert.Contains("Play Games: signed in\nPlay Games: achievements\n  ACHIEVEMENT_TOUCH_500_ID: unlocked\n  ACHIEVEMENT_TOUCH_1000_ID: unlocked\n  ACHIEVEMENT_TOUCH_2500_ID: unlocked\nstate=SCORE", log);
 		Assert.Contains("Play Games: leaderboards", log);
 		Assert.Contains("LEADERBOARD_GYRO_HARD_ID: 321", log);
 	}

@@ -1,6 +1,7 @@
 // Stand-in for the Play Games plugin and its service, which cannot be had here: sign-in always
-// succeeds, scores and achievements are kept in memory and logged by the Show*UI calls, and each
-// saved-game snapshot is a file in a folder (the cloud), AKILRUSH_CLOUD or ~/.akilrush/cloud.
+// succeeds, at the end of the frame; scores and achievements are kept in memory and logged by the
+// Show*UI calls, and each saved-game snapshot is a file in a folder (the cloud), AKILRUSH_CLOUD
+// or ~/.akilrush/cloud.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -45,11 +46,20 @@ namespace GooglePlayGames
 		{
 		}
 
+		/// <summary>
+		/// The service answers at the end of the frame, as a sign-in is not answered at once.
+		/// </summary>
 		public void Authenticate(Action<bool, string> callback)
 		{
-			localUser.authenticated = true;
-			Debug.Log("Play Games: signed in");
-			callback(true, null);
+			Action answer = null;
+			answer = () =>
+			{
+				PlayerLoop.onUpdate -= answer;
+				localUser.authenticated = true;
+				Debug.Log("Play Games: signed in");
+				callback(true, null);
+			};
+			PlayerLoop.onUpdate += answer;
 		}
 
 		public void SignOut()
