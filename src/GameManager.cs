@@ -542,6 +542,8 @@ public class GameManager : Singleton<GameManager>
         CloudData cdata = CloudData.FromJson(json);
         if (cdata == null) // Проверяем на валидность.
             return; // Выходим из метода.
+        // Kept to tell whether the merge changes anything; a malformed table writes nothing.
+        string previous = data.ToString();
 
         foreach (InputMode mode in Enum.GetValues(typeof(InputMode)))
         {
@@ -628,6 +630,9 @@ public class GameManager : Singleton<GameManager>
                     break;
             }
         }
+        // The merged table is written out as SetProgress does, so the next start still has it.
+        if (data.ToString() != previous)
+            SaveProgress(); // Сохраняем.
     }
     [Serializable]
     public class CloudData

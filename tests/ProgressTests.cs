@@ -38,6 +38,11 @@ public class ProgressTests : GameTest
 		File.WriteAllText(CloudSave, "{\"normalGyro\":90}");
 		Run("escape", "wait 1", "click OnSettingsClick", "wait 1", "click OnRestoreClick");
 		Assert.Equal(40, Game.GetProgress(InputMode.GYRO, Difficulty.NORMAL));
+
+		// A new start on the same device still shows the restored best.
+		Start();
+		Run("click OnScoreScore", "wait 1");
+		Assert.Contains("Gyro normal: 40", Host.Status());
 	}
 
 	[Fact]
