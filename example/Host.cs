@@ -46,13 +46,16 @@ public class Host
 				Touch(words[0] == "press", argument);
 				break;
 			case "tilt":
-				Input.acceleration = new Vector3(float.Parse(argument, CultureInfo.InvariantCulture), 0, 0);
+			case "wait":
+				if (!float.TryParse(argument, CultureInfo.InvariantCulture, out float number))
+					Console.WriteLine($"Not a number: {line}");
+				else if (words[0] == "tilt")
+					Input.acceleration = new Vector3(number, 0, 0);
+				else
+					Wait(number);
 				break;
 			case "escape":
 				PlayerLoop.Frame(FrameTime, KeyCode.Escape);
-				break;
-			case "wait":
-				Wait(float.Parse(argument, CultureInfo.InvariantCulture));
 				break;
 			default:
 				Console.WriteLine($"Unknown command: {line}");
@@ -105,7 +108,7 @@ public class Host
 	{
 		GameManager game = Singleton<GameManager>.Instance;
 		UIManager ui = Singleton<UIManager>.Instance;
-		string status = FormattableString.Invariant($"state={ui.State} score={game.Score} best={game.GetProgress(game.InputMode, game.CurrentDifficulty)} speed={game.Speed:F2} paused={game.IsPaused} lost={game.IsLosed} mode={game.InputMode} difficulty={game.CurrentDifficulty} ball={game.BallAngle:F1}");
+		string status = FormattableString.Invariant($"state={ui.State} score={game.Score} best={game.GetProgress(game.InputMode, game.CurrentDifficulty)} speed={game.Speed:F2} paused={game.IsPaused} lost={game.IsLosed} mode={game.InputMode} difficulty={game.CurrentDifficulty} ball={game.BallAngle:F1} road={Scene.Tube.PartAt(game.BallZ).localEulerAngles.z:F1}");
 		foreach (Text label in ui.UIStack.Peek().GetComponentsInChildren<Text>())
 			status += $"\n  {label.name}: {label.text}";
 		return status;
