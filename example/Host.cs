@@ -15,6 +15,11 @@ public class Host
 
 	public GameScene Scene { get; } = GameScene.Load();
 
+	/// <summary>
+	/// The angle of the road under the ball, the one the ball must stay near.
+	/// </summary>
+	public float RoadAngle => Scene.Tube.PartAt(Singleton<GameManager>.Instance.BallZ).localEulerAngles.z;
+
 	public static void Main()
 	{
 		Host host = new Host();
@@ -108,7 +113,7 @@ public class Host
 	{
 		GameManager game = Singleton<GameManager>.Instance;
 		UIManager ui = Singleton<UIManager>.Instance;
-		string status = FormattableString.Invariant($"state={ui.State} score={game.Score} best={game.GetProgress(game.InputMode, game.CurrentDifficulty)} speed={game.Speed:F2} paused={game.IsPaused} lost={game.IsLosed} mode={game.InputMode} difficulty={game.CurrentDifficulty} ball={game.BallAngle:F1} road={Scene.Tube.PartAt(game.BallZ).localEulerAngles.z:F1}");
+		string status = FormattableString.Invariant($"state={ui.State} score={game.Score} best={game.GetProgress(game.InputMode, game.CurrentDifficulty)} speed={game.Speed:F2} paused={game.IsPaused} lost={game.IsLosed} mode={game.InputMode} difficulty={game.CurrentDifficulty} ball={game.BallAngle:F1} road={RoadAngle:F1}");
 		foreach (Text label in ui.UIStack.Peek().GetComponentsInChildren<Text>())
 			status += $"\n  {label.name}: {label.text}";
 		return status;

@@ -60,7 +60,7 @@ public abstract class GameTest : IDisposable
 	{
 		for (int frame = 0; frame < seconds * 60 && !Game.IsLosed; frame++)
 		{
-			float off = Mathf.DeltaAngle(Game.BallAngle, Host.Scene.Tube.PartAt(Game.BallZ).localEulerAngles.z);
+			float off = Mathf.DeltaAngle(Game.BallAngle, Host.RoadAngle);
 			int turn = off < -1 ? -1 : off > 1 ? 1 : 0;
 			Touch(turn);
 			Input.acceleration = new Vector3(turn, 0, 0);
