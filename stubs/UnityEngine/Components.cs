@@ -83,7 +83,6 @@ namespace UnityEngine
 			public Dictionary<string, string> strings = new Dictionary<string, string>();
 		}
 
-		private static readonly JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true };
 		private static Store store;
 		private static string storePath;
 
@@ -97,7 +96,7 @@ namespace UnityEngine
 				if (store == null || storePath != FilePath)
 				{
 					storePath = FilePath;
-					store = File.Exists(storePath) ? JsonSerializer.Deserialize<Store>(File.ReadAllText(storePath), options) : new Store();
+					store = File.Exists(storePath) ? JsonUtility.FromJson<Store>(File.ReadAllText(storePath)) : new Store();
 				}
 				return store;
 			}
@@ -130,7 +129,7 @@ namespace UnityEngine
 		private static void Save()
 		{
 			Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(FilePath)));
-			File.WriteAllText(FilePath, JsonSerializer.Serialize(store, options));
+			File.WriteAllText(FilePath, JsonUtility.ToJson(store));
 		}
 	}
 
