@@ -147,8 +147,10 @@ public class GameManager : Singleton<GameManager>
 			{
 				n = 0;
 				// Killing the tween without completing it stops a pending resume ramp from
-				// overwriting the fresh starting speed set next.
+				// overwriting the fresh starting speed set next; its OnComplete is skipped, so the
+				// after-pause flag is cleared here.
 				speedTweener?.Kill(false);
+				isAfterPause = false;
 				Speed = sMod;
                 ball.SetTrail(true);
                 linesEffect.Play();

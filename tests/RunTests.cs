@@ -126,6 +126,16 @@ public class RunTests : GameTest
 		Steer(1);
 		Assert.Equal(MenuState.GAME, UI.State);
 		Assert.Equal(score, Game.GetProgress(InputMode.TOUCH, Difficulty.EASY));
+
+		// Lost while the resume ramp runs, and restarted at once: the new run still speeds up.
+		Run("press LEFT");
+		while (Mathf.DeltaAngle(Host.RoadAngle, Game.BallAngle) > -20)
+			Run("wait 0.02");
+		Run("click OnPauseClick", "click OnResumeClick", "wait 0.6");
+		Assert.True(Game.IsLosed);
+		Run("release LEFT", "click OnRestartClick", "wait 1.5");
+		Steer(3);
+		Assert.InRange(Game.Speed, 1.1f, 1.3f);
 	}
 
 	[Fact]
