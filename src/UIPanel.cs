@@ -75,7 +75,7 @@ public class UIPanel : MonoBehaviour {
 
     public virtual void Back(Action onComplete = null) {
         // IsBusy blocks a second Back while a transition runs. It is cleared when the newly
-        // exposed panel finishes its Show.
+        // exposed panel finishes its Show, or at once when no panel is left to show.
         if (Controller.IsBusy) return;
         Controller.IsBusy = true;
         Singleton<AudioManager>.Instance.PlaySound("OnClick");
@@ -85,6 +85,7 @@ public class UIPanel : MonoBehaviour {
                     Controller.IsBusy = false;
                 });
             }
+            else Controller.IsBusy = false;
         });
     }
 }
