@@ -40,7 +40,7 @@ public class PausePanel : UIPanel
 
     public override void Back(Action onComplete = null)
     {
-        Close();
+        Close(onComplete);
     }
 
     #region Events
