@@ -242,9 +242,8 @@ public class GooglePlayServicesController : Singleton<GooglePlayServicesControll
             {
                 if (s == SavedGameRequestStatus.Success)
                 {
-                    // The bytes are decoded as ASCII to match SaveData, so any non-ASCII
-                    // characters in the JSON come back changed.
-                    string json = System.Text.Encoding.ASCII.GetString(d);
+                    // The bytes are decoded as UTF-8 to match SaveData.
+                    string json = System.Text.Encoding.UTF8.GetString(d);
                     PlayerPrefs.SetInt("FirstLoad", 1);
 
                     if (onClodJSONLoaded != null)
@@ -271,7 +270,7 @@ public class GooglePlayServicesController : Singleton<GooglePlayServicesControll
         {
             if (status == SavedGameRequestStatus.Success)
             {
-                byte[] saveBytes = System.Text.Encoding.ASCII.GetBytes(json);
+                byte[] saveBytes = System.Text.Encoding.UTF8.GetBytes(json);
 
                 SavedGameMetadataUpdate updatedMetadata = new SavedGameMetadataUpdate.Builder().Build();
                 PlayGamesPlatform.Instance.SavedGame.CommitUpdate(data, updatedMetadata, saveBytes, OnSavedGameWriten);
