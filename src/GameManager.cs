@@ -153,8 +153,9 @@ public class GameManager : Singleton<GameManager>
 				isAfterPause = false;
 				Speed = sMod;
                 ball.SetTrail(true);
-                linesEffect.Play();
-                pointsEffect.Play();
+                // The effects of the last run stop; Score starts them again at 500 and 1500.
+                linesEffect.Stop();
+                pointsEffect.Stop();
             }
 			else
 			{
@@ -223,8 +224,8 @@ public class GameManager : Singleton<GameManager>
 		{
 			score = value;
 			onScoreChange?.Invoke(score);
-			// Score only ever switches the effects on; they are stopped in SceneMode when leaving
-			// GAME.
+			// Score only ever switches the effects on; they are stopped in SceneMode at every scene
+			// switch.
 			if (score >= 500)
 				pointsEffect.Play();
 			if (score >= 1500)

@@ -90,7 +90,7 @@ public class RunTests : GameTest
 		Assert.True(angles.Count > 1);
 		Assert.Equal(0, Mathf.DeltaAngle(Game.Angle, Host.Scene.Tube.parts[^1].localEulerAngles.z), 3);
 		Assert.True(Host.Scene.PointsEffect.isPlaying);
-		Assert.True(Host.Scene.LinesEffect.isPlaying);
+		Assert.Equal(Game.Score >= 1500, Host.Scene.LinesEffect.isPlaying);
 	}
 
 	[Fact]
