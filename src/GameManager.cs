@@ -260,11 +260,12 @@ public class GameManager : Singleton<GameManager>
 		{
 			isGameStarted = value;
 			// Setting the flag always stops the world; starting then eases speed from 0 up to the
-			// difficulty speed over pauseBufTime.
+			// difficulty speed over pauseBufTime, ending a resume ramp that is still running.
 			Speed = 0;
 			if (isGameStarted)
 			{
 				speedTweener?.Kill(false);
+				isAfterPause = false;
 				speedTweener = DOTween.To(() => Speed, (s) => Speed = s, sMod, settings.pauseBufTime).SetEase(Ease.Linear).SetUpdate(true);
 			}
 		}

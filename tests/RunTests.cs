@@ -136,6 +136,11 @@ public class RunTests : GameTest
 		Run("release LEFT", "click OnRestartClick", "wait 1.5");
 		Steer(3);
 		Assert.InRange(Game.Speed, 1.1f, 1.3f);
+
+		// Paused and resumed as the restart fades in, the ramp outlasting the fade: it still speeds up.
+		Run("wait 60", "click OnRestartClick", "wait 0.5", "click OnPauseClick", "wait 0.7", "click OnResumeClick", "wait 0.3");
+		Steer(3);
+		Assert.InRange(Game.Speed, 1.1f, 1.3f);
 	}
 
 	[Fact]
