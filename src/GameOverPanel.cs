@@ -39,7 +39,7 @@ public class GameOverPanel : UIPanel
     public override void Close(Action onComplete = null)
     {
         Controller.UIStack.Pop();
-        base.gameObject.SetActive(false);
+        gameObject.SetActive(false);
 
         if (onComplete != null)
             onComplete();
@@ -72,7 +72,7 @@ public class GameOverPanel : UIPanel
     {
         Singleton<AudioManager>.Instance.PlaySound("OnClick");
         Controller.UIStack.Pop();
-        base.gameObject.SetActive(false);
+        gameObject.SetActive(false);
 
         Controller.UIStack.Pop().Show();
     }

@@ -28,7 +28,7 @@ public class PausePanel : UIPanel
     public override void Close(Action onComplete = null)
     {
         Controller.UIStack.Pop();
-        base.gameObject.SetActive(false);
+        gameObject.SetActive(false);
 
         // The callback runs only if a panel is left underneath.
         if (Controller.UIStack.Count > 0 && onComplete != null)
