@@ -234,7 +234,7 @@ public class GameManager : Singleton<GameManager>
 	}
     public float Angle { get; private set; }
     public float BallAngle => ball.transform.parent.localEulerAngles.z;
-	public float BallZ => ball.transform.parent.transform.position.z;
+	public float BallZ => ball.transform.parent.position.z;
 	#endregion
 	#region Управление геймплеем
 	private Tweener speedTweener;
